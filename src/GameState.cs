@@ -15,7 +15,7 @@ public class GameState : MonoBehaviour {
 		Panel0.transform.localPosition = new Vector3(Screen.width + 1, 0, 0);
 		Panel1.transform.localPosition = new Vector3(0, 0, 0);
 		
-		GameWorld.mGM.SendMessage("onGameStart");
+		GameWorld.mGM.SendMessage("PlayGame");
 		
 		Debug.Log("1)????????????????????????");
 		

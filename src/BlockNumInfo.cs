@@ -1,0 +1,5 @@
+public class BlockNumInfo
+{
+	public EBlockColor color;
+	public int num;
+}

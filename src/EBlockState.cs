@@ -1,0 +1,5 @@
+public enum EBlockState
+{
+	Idle,
+	Explosion,
+}

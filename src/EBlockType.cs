@@ -1,0 +1,5 @@
+public enum EBlockType
+{
+	Normal = 0,
+	Special,
+}

@@ -1,0 +1,11 @@
+public enum EGameState
+{
+	None,
+	MainMenu,
+	PreIntro,
+	Intro,
+	Play,
+	Outro,
+	PostOutro,
+	Result,
+}

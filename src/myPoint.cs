@@ -1,0 +1,6 @@
+[System.Serializable]
+public class myPoint
+{
+	public int x;
+	public int y;
+}

@@ -1,0 +1,4 @@
+// Replacement for NGUI's UISprite, written from its callers in src/.
+public class UISprite : UIWidget
+{
+}
