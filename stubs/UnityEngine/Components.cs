@@ -42,25 +42,15 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
-		[NonSerialized] bool mPlaying;
-
-		public bool isPlaying { get { return mPlaying; } }
 
 		public void Play()
 		{
-			mPlaying = enabled && clip;
-			if (mPlaying)
+			if (enabled && clip)
 				Console.WriteLine("Sound: " + clip.name + (loop ? " (loop)" : "") + " at volume " + volume.ToString("0.##"));
 		}
 
 		public void Stop()
 		{
-			mPlaying = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1);
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -84,7 +74,6 @@ namespace UnityEngine
 	// Orthographic, half height orthographicSize, looking from the origin; the screen's origin is its bottom left.
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 1;
 
 		public Vector3 WorldToScreenPoint(Vector3 position)

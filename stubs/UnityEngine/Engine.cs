@@ -18,7 +18,6 @@ namespace UnityEngine
 		{
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
-			Time.time += Time.deltaTime;
 			Input.BeginFrame();
 
 			List<string[]> messages = sMessages;

@@ -22,8 +22,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
-		public bool activeSelf { get { return mActive; } }
-
 		public bool activeInHierarchy
 		{
 			get { return mActive && !mDestroyed && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
@@ -70,16 +68,6 @@ namespace UnityEngine
 			T c = (T)Add(typeof(T));
 			Engine.Refresh(this);
 			return c;
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in mComponents)
-			{
-				if (type.IsInstanceOfType(c))
-					return c;
-			}
-			return null;
 		}
 
 		public T GetComponent<T>()
