@@ -177,8 +177,10 @@ public class JobTests
 			Assert.True(GameWorld.mGameInfo.tutorialOn && menu.btnTutoOn.active);
 			g.Run("click TutoOn");
 			Assert.False(GameWorld.mGameInfo.tutorialOn);
+			GameWorld.mGameInfo.testBuild = true;
 			g.Run("click Credit");
-			Assert.True(menu.creditPage.active && !menu.staticItems.active);
+			Assert.True(menu.creditPage.active && !menu.staticItems.active && GameWorld.mGameInfo.highScore == 0);
+			Assert.Equal("0", g.Pref("Cp_HighScore_Off"));
 			g.Run("click BackInCredit", "slide SfxSlider 0.2", "click Close", "wait 0.5");
 			Assert.False(menu.creditPage.active || menu.isOpened);
 			Assert.Equal("0.2", g.Pref("CP_SfxVolume"));
