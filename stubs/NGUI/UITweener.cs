@@ -25,8 +25,7 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	// Protected so the engine finds it on subclasses. Unscaled time: the pause menu moves while
-	// timeScale is 0.
+	// Unscaled time: the pause menu moves while timeScale is 0.
 	protected void Update()
 	{
 		float step = (duration > 0f) ? Time.unscaledDeltaTime / duration : 1f;
