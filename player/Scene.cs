@@ -222,28 +222,46 @@ public static class Scene
 		effects.blockColors = colors;
 		GameObject score = Make("BlockScore", prefabs);
 		score.active = false;
-		score.AddComponent<TweenEffect>().duration = 0.6f;
+		TweenEffect pop = score.AddComponent<TweenEffect>();
+		pop.duration = 0.6f;
+		pop.resetOnPlay = true;
 		myTweenPosition move = score.AddComponent<myTweenPosition>();
 		move.from = new Vector3(0, 190, -210);
 		move.to = new Vector3(0, 250, -210);
 		myTweenColor fade = score.AddComponent<myTweenColor>();
 		fade.to = new Color(1, 1, 1, 0);
-		move.duration = fade.duration = 0.5f;
-		move.enabled = fade.enabled = false;
+		myTweenScale grow = score.AddComponent<myTweenScale>();
+		grow.from = new Vector3(1.5f, 1.5f, 1);
+		grow.to = Vector3.one;
+		move.duration = fade.duration = grow.duration = 0.5f;
+		move.enabled = fade.enabled = grow.enabled = false;
 		score.AddComponent<UILabel>();
 		score.AddComponent<tk2dSprite>();
 		GameObject laser = Make("CrossLaser", prefabs);
 		laser.active = false;
 		laser.AddComponent<AnimEffect>().duration = 0.8f;
 		Anim(laser, 0.5f);
-		CrossLaser cross = laser.AddComponent<CrossLaser>();
-		cross.delay = 0.05f;
-		cross.enabled = false;
+		Laser(laser);
+		// the cross bar fires the same laser; its bars grow from the cell over the row and the column while a flash spins
 		GameObject bar = Make("CrossBar", prefabs);
 		bar.active = false;
-		bar.AddComponent<AnimEffect>().duration = 0.8f;
-		Anim(bar, 0.5f);
-		bar.AddComponent<CrossBar>().bars = new tk2dBaseSprite[] { Sprite("BarH", bar), Sprite("BarV", bar) };
+		TweenEffect sweep = bar.AddComponent<TweenEffect>();
+		sweep.duration = 0.8f;
+		sweep.includeChildren = sweep.resetOnPlay = true;
+		Laser(bar);
+		tk2dBaseSprite[] bars = bar.AddComponent<CrossBar>().bars = new tk2dBaseSprite[] { Sprite("BarH", bar), Sprite("BarV", bar) };
+		myTweenTransform barH = bars[0].gameObject.AddComponent<myTweenTransform>();
+		barH.from = Make("BarHFrom", bar).transform;
+		barH.from.localScale = new Vector3(0, 1, 1);
+		barH.to = Make("BarHTo", bar).transform;
+		barH.to.localScale = new Vector3(8, 1, 1);
+		myTweenScale barV = bars[1].gameObject.AddComponent<myTweenScale>();
+		barV.from = new Vector3(1, 0, 1);
+		barV.to = new Vector3(1, 8, 1);
+		myTweenRotation spin = Sprite("Flash", bar).gameObject.AddComponent<myTweenRotation>();
+		spin.angularSpeed = 720;
+		barH.duration = barV.duration = spin.duration = 0.5f;
+		barH.enabled = barV.enabled = spin.enabled = false;
 		effects.effectPrefabs = new GameObject[] { score, laser, bar };
 	}
 
@@ -390,6 +408,13 @@ public static class Scene
 		item.playerName = Label(prefix + "Name", go, -50, 0, "");
 		item.score = Label(prefix + "Score", go, 100, 0, "");
 		return item;
+	}
+
+	static void Laser(GameObject effect)
+	{
+		CrossLaser cross = effect.AddComponent<CrossLaser>();
+		cross.delay = 0.05f;
+		cross.enabled = false;
 	}
 
 	static GameObject Special(string name, string effectName)

@@ -98,12 +98,12 @@ public class JobTests
 			g.Start("", "", "", "...x");
 			g.Swipe(3, 3);
 			Assert.Equal(EBlockType.Special, g.Cell(3, 3).type);
-			// its kind is random: make it the laser, and put a cross bar, which bursts nothing, in its column
+			// its kind is random: make it the cross bar, with a laser in its column that chains and fires over row 6
 			Board board = GameWorld.mBoard;
 			board.DestroyBlockForced(g.Cell(3, 3));
-			board.MakeSpecialBlockInstance(board.gridInfo[3, 3], 0);
+			board.MakeSpecialBlockInstance(board.gridInfo[3, 3], 1);
 			board.DestroyBlockForced(g.Cell(3, 6));
-			board.MakeSpecialBlockInstance(board.gridInfo[3, 6], 1);
+			board.MakeSpecialBlockInstance(board.gridInfo[3, 6], 0);
 			Block[,] before = new Block[8, 8];
 			foreach (GridInfo grid in board.gridInfo)
 				before[grid.m, grid.n] = grid.bl;
@@ -114,7 +114,7 @@ public class JobTests
 			{
 				for (int n = 0; n < 8; ++n)
 				{
-					bool hit = (m == 3 || n == 3) && (before[m, n].blockColor == g.Target || before[m, n].type == EBlockType.Special);
+					bool hit = (m == 3 || n == 3 || n == 6) && (before[m, n].blockColor == g.Target || before[m, n].type == EBlockType.Special);
 					Assert.True(hit ? g.Cell(m, n) == null : g.Cell(m, n) == before[m, n], m + "," + n);
 					burst += hit ? 1 : 0;
 				}
