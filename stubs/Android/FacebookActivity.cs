@@ -13,7 +13,8 @@ using System.Linq;
 public class FacebookActivity
 {
 	static List<string[]> mScoreList = new List<string[]>();
-	bool mRequested = false;
+	// checks left before a score-list request is answered
+	int mChecksToAnswer = 0;
 	bool mUpdated = false;
 
 	static string StatePath()
@@ -53,7 +54,8 @@ public class FacebookActivity
 	// Called when the game starts: requests of an earlier run are forgotten.
 	public void RestoreFacebook()
 	{
-		mRequested = mUpdated = false;
+		mChecksToAnswer = 0;
+		mUpdated = false;
 		mScoreList.Clear();
 		if (Load(new List<string[]>()))
 			LoginFacebook();
@@ -83,17 +85,17 @@ public class FacebookActivity
 
 	public void RequestScoreList()
 	{
-		mRequested = true;
+		mChecksToAnswer = 2;
 	}
 
+	// The game checks once a frame: the first check sends the request, the next answers it.
 	public void CheckScoreListReq()
 	{
-		if (!mRequested)
+		if (mChecksToAnswer == 0 || --mChecksToAnswer > 0)
 			return;
 		List<string[]> players = new List<string[]>();
 		Load(players);
 		mScoreList = players.OrderByDescending(p => long.Parse(p[2], CultureInfo.InvariantCulture)).ToList();
-		mRequested = false;
 		mUpdated = true;
 	}
 

@@ -10,16 +10,11 @@ namespace AnimationOrTween
 
 	public enum EnableCondition
 	{
-		DoNothing,
-		EnableThenPlay,
-		IgnoreDisabledState,
+		EnableThenPlay = 1,
 	}
 
-	// Values match Direction: TweenEffect casts one to the other.
 	public enum DisableCondition
 	{
-		DisableAfterReverse = -1,
 		DoNotDisable = 0,
-		DisableAfterForward = 1,
 	}
 }

@@ -8,7 +8,7 @@ public class UISlider : MonoBehaviour
 
 	float mValue = 1f;
 
-	// Every set notifies the receiver with the new value.
+	// The value stays within 0 to 1; a change notifies the receiver with the new value.
 	public float sliderValue
 	{
 		get
@@ -17,10 +17,13 @@ public class UISlider : MonoBehaviour
 		}
 		set
 		{
-			mValue = value;
+			float v = Mathf.Clamp01(value);
+			if (v == mValue)
+				return;
+			mValue = v;
 			if (eventReceiver && !string.IsNullOrEmpty(functionName))
 			{
-				eventReceiver.SendMessage(functionName, value);
+				eventReceiver.SendMessage(functionName, v);
 			}
 		}
 	}

@@ -122,11 +122,6 @@ namespace UnityEngine
 			Engine.Send(this, methodName, null, false, options);
 		}
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			Engine.Send(this, methodName, value, true, options);
-		}
-
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in Engine.sObjects)

@@ -47,11 +47,6 @@ namespace UnityEngine
 			return mId;
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}
