@@ -98,12 +98,19 @@ public static class Program
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	// The state, the target colour, every active label, and the board with its cells' screen positions.
+	// The state, the target colour, every active label, the active sprites but blocks and score pop-ups, and the board with its cells' screen positions.
 	static void Show()
 	{
 		Console.WriteLine("State: " + GameWorld.mGM.gameState + ", target colour: " + GameWorld.mMass.currColor);
 		foreach (UILabel label in Scene.root.GetComponentsInChildren<UILabel>())
 			Console.WriteLine("  " + label.name + ": " + label.text);
+		StringBuilder sprites = new StringBuilder("  Sprites:");
+		foreach (MonoBehaviour sprite in Scene.root.GetComponentsInChildren<MonoBehaviour>())
+		{
+			if ((sprite is UISprite || sprite is tk2dBaseSprite) && sprite.GetComponent<Block>() == null && sprite.GetComponent<MyEffect>() == null)
+				sprites.Append(" " + sprite.name);
+		}
+		Console.WriteLine(sprites);
 
 		Board board = GameWorld.mBoard;
 		if (board.gridInfo == null)
