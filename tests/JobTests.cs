@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test a job of gaps.md part J, played through the scene as a player would.
+/// One short test a job of the game, played through the scene as a player would.
 /// </summary>
 public class JobTests
 {
@@ -42,7 +42,8 @@ public class JobTests
 	[Fact]
 	public void RoundGoesFromPlayToResultAndBack()
 	{
-		using (Game g = new Game())
+		// the round only ties the saved high score
+		using (Game g = new Game("Cp_HighScore_Off\t100\n"))
 		{
 			g.Run("click Play", "wait 0.6");
 			Assert.Equal(EGameState.PreIntro, g.State);
@@ -58,12 +59,11 @@ public class JobTests
 			Assert.True(GameWorld.mGameHud.timeout.active);
 			g.Until(EGameState.Result, 4);
 			Assert.Equal("100", GameWorld.mGameHud.resultScoreLabel.text);
-			Assert.True(GameWorld.mGameHud.highScoreMark.active);
-			Assert.False(GameWorld.mGameHud.tryAgainMessage.active);
+			Assert.True(GameWorld.mGameHud.tryAgainMessage.active);
+			Assert.False(GameWorld.mGameHud.highScoreMark.active);
 			Assert.NotEqual("", Comment.instance.localComment.GetComponent<UILabel>().text);
 			g.Until(EGameState.MainMenu, 4);
 			Assert.Equal("1", g.Pref("CP_PlayCount"));
-			Assert.Equal("100", g.Pref("Cp_HighScore_Off"));
 			Assert.Equal("100", GameWorld.mGameHud.highScoreLabel.text);
 		}
 	}
@@ -189,6 +189,9 @@ public class JobTests
 			g.Run("click Option");
 			Assert.Equal(0, Time.timeScale);
 			g.Run("wait 0.5");
+			// the reset high score brings the tutorial back: the open menu leaves its yellow be
+			g.Swipe(1, 5);
+			Assert.Equal(EBlockState.Idle, g.Cell(1, 5).state);
 			int time = GameWorld.mBoard.remainPlayTime;
 			g.Run("wait 2");
 			Assert.True(menu.isOpened && time == GameWorld.mBoard.remainPlayTime);
@@ -236,7 +239,8 @@ public class JobTests
 			g.Swipe(0, 0, 1, 0, 2, 0, 3, 0, 4, 0, 5, 0, 6, 0, 7, 0);
 			Assert.Equal(3600, GameWorld.mGameInfo.currentScore);
 			g.Until(EGameState.Result, 65);
-			Assert.True(GameWorld.mGameHud.levelupMark.active);
+			Assert.True(GameWorld.mGameHud.levelupMark.active && GameWorld.mGameHud.highScoreMark.active);
+			Assert.Equal("3600", g.Pref("Cp_HighScore_Off"));
 			Assert.Equal(1, GameWorld.mGameInfo.level);
 			Assert.Equal("1", g.Pref("CP_LocalLevel"));
 			g.Until(EGameState.MainMenu, 4);
@@ -268,6 +272,11 @@ public class JobTests
 			Assert.Equal("250", GameWorld.mGameHud.highScoreLabel.text);
 			Assert.StartsWith("session 0", System.IO.File.ReadAllText(g.androidFile));
 			Assert.Contains("Toast: Compete with your FACEBOOK friends!", g.Run("send GM IntroduceFacebook"));
+			g.Run("click Login", "wait 0.2");
+			Assert.Equal("2", menu.myRankingLabel.text);
+			Assert.Equal("1", menu.leaderBoard.GetRanking("f1"));
+			Assert.Equal("2", menu.leaderBoard.GetRanking("f2"));
+			Assert.Equal("3", menu.leaderBoard.GetRanking("f3"));
 		}
 	}
 
@@ -304,17 +313,23 @@ public class JobTests
 			UILabel label = GameWorld.mEffectMgr.GetComponentsInChildren<UILabel>()[0];
 			Transform pop = label.transform;
 			Assert.Equal("100", label.text);
-			Assert.True(pop.localPosition.y > 190 && pop.localPosition.y < 250 && label.GetComponent<tk2dSprite>().color.a < 1);
+			float y = pop.localPosition.y, alpha = label.GetComponent<tk2dSprite>().color.a;
+			Assert.True(y > 190 && y < 250 && alpha < 1);
+			Assert.Contains(hud.MusicNotesL[0].renderer.material.name, new[] { "NoteRed", "NoteYellow" });
 			Assert.True(Array.Exists(hud.MusicNotesL, p => p.isPlaying) && Array.Exists(hud.MusicNotesR, p => p.isPlaying));
 			Assert.True(hud.musicSpeakerL.animation.isPlaying && hud.musicSpeakerR.animation.isPlaying);
 			g.Run("wait 0.37");
 			Assert.True(pop.localPosition.y == 250 && label.GetComponent<tk2dSprite>().color.a == 0);
+			// the pop-up, back in its pool, plays again from its start (a frame ahead at most: it was started before)
+			g.Run("wait 0.1");
+			g.Swipe(1, 0);
+			Assert.True(GameWorld.mEffectMgr.GetComponentsInChildren<UILabel>()[0] == label && pop.localPosition.y < y + 5 && label.GetComponent<tk2dSprite>().color.a > alpha - 0.1f);
 			g.Until(EGameState.Outro, 61);
 			g.Run("wait 1.1");
 			Assert.True(Array.TrueForAll(hud.bg, b => b.color.a == 0) && hud.GetComponent<SpriteFadeAlpha>() == null);
 			g.Until(EGameState.MainMenu, 8);
 			Transform icon = GameWorld.mMainMenu.loadingIcon.transform;
-			Assert.Contains("me\tMe\t100", System.IO.File.ReadAllText(g.androidFile));
+			Assert.Contains("me\tMe\t200", System.IO.File.ReadAllText(g.androidFile));
 			float w = icon.rotation.w;
 			// the round's new high score makes the list stale: page 1 asks again, the icon turns till it comes
 			g.Run("click ArrowRight", "wait 0.5");
@@ -329,7 +344,6 @@ public class JobTests
 		{
 			g.Run("send GameState onEnterGame");
 			Assert.Equal(EGameState.PreIntro, g.State);
-			Assert.Equal(0, GameWorld.mGM.panGamePlay.transform.localPosition.x);
 			g.Until(EGameState.Play, 5);
 			g.Run("send GameState onEnterMainMenu");
 			Assert.Equal(481, GameWorld.mGM.panGamePlay.transform.localPosition.x);

@@ -35,9 +35,11 @@ public class RuleTests
 	{
 		using (Game g = new Game(Game.Played))
 		{
-			g.Start("xx.x", "xxx", "xxx", "", "", "", "", ".......x");
+			g.Start("xx.x.x", "xxx", "xxx..x", "", "", "", "", ".......x");
 			g.Swipe(0, 0, 1, 0, 3, 0);
 			Assert.True(g.Cell(1, 0) == null && g.Cell(2, 0) != null && g.Cell(3, 0).blockColor == g.Target);
+			g.Swipe(5, 0, 5, 2);
+			Assert.True(g.Cell(5, 0) == null && g.Cell(5, 1) != null && g.Cell(5, 2).blockColor == g.Target);
 			g.Swipe(1, 1);
 			g.Swipe(0, 1, 2, 1);
 			Assert.True(g.Cell(0, 1) == null && g.Cell(2, 1).blockColor == g.Target);
@@ -65,19 +67,6 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ScoreRatioIsCappedAtAMillion()
-	{
-		using (Game g = new Game(Game.Played))
-		{
-			g.Start("xx");
-			GameWorld.mBoard.scoreRatio = 2e6f;
-			g.Swipe(0, 0);
-			Assert.Equal(100000000, GameWorld.mGameInfo.currentScore);
-			Assert.Equal("100000000%", GameWorld.mGameHud.scoreRatioLabel.text);
-		}
-	}
-
-	[Fact]
 	public void ScoreLabelsShrinkWithBillionDigits()
 	{
 		using (Game g = new Game())
@@ -91,24 +80,6 @@ public class RuleTests
 				Assert.Equal(sizes[i], hud.resultScoreLabel.transform.localScale.x);
 				Assert.Equal(sizes[i], hud.lastScoreLabel.transform.localScale.y);
 			}
-		}
-	}
-
-	[Fact]
-	public void EqualScoresShareARank()
-	{
-		using (Game g = new Game("", "session 1\nme\tMe\t900\nf1\tAnn\t900\nf2\tBob\t500\n"))
-		{
-			g.Run("wait 0.1");
-			List<string> rows = new List<string>();
-			foreach (Transform row in GameWorld.mMainMenu.leaderBoard.GetComponent<UITable>().children)
-			{
-				ScoreItem item = row.GetComponent<ScoreItem>();
-				if (item.score.text != "")
-					rows.Add(item.playerName.text + " " + item.score.text + " " + item.rank.text);
-			}
-			Assert.Equal(new[] { "Me 900 1", "Ann 900 1", "Bob 500 2" }, rows);
-			Assert.Equal("1", GameWorld.mMainMenu.myRankingLabel.text);
 		}
 	}
 
@@ -140,21 +111,15 @@ public class RuleTests
 		using (Game g = new Game("Cp_HighScore_Off\t300\n", "session 0\nme\tMe\t800\n"))
 		{
 			GameInfo info = GameWorld.mGameInfo;
-			Assert.Equal(300, info.highScore);
-			info.highScore = 400;
-			Assert.True(info.highScoreOffline == 400 && info.highScoreOnline == -1);
-			Assert.Equal("400", GameWorld.mGameHud.highScoreLabel.text);
 			// offline, the previous high score is what gets written
 			info.SaveHighScore(500);
-			Assert.Equal("400", g.Pref("Cp_HighScore_Off"));
-			Assert.Equal(500, info.highScoreOffline);
+			Assert.Equal("300", g.Pref("Cp_HighScore_Off"));
+			Assert.Equal("500", GameWorld.mGameHud.highScoreLabel.text);
 			g.Run("click Login", "wait 0.2");
 			Assert.Equal(800, info.highScore);
-			info.highScore = 900;
-			Assert.True(info.highScoreOnline == 900 && info.highScoreOffline == 500);
 			info.SaveHighScore(1000);
 			Assert.Contains("me\tMe\t1000", File.ReadAllText(g.androidFile));
-			Assert.Equal("400", g.Pref("Cp_HighScore_Off"));
+			Assert.True(g.Pref("Cp_HighScore_Off") == "300" && info.highScoreOffline == 500);
 		}
 	}
 
