@@ -242,7 +242,7 @@ public static class Scene
 		laser.AddComponent<AnimEffect>().duration = 0.8f;
 		Anim(laser, 0.5f);
 		Laser(laser);
-		// the cross bar fires the same laser; its bars grow from the cell over the row and the column while a flash spins
+		// the cross bar fires the same laser; its bars grow from the cell over the row and the column while a flash turns half round
 		GameObject bar = Make("CrossBar", prefabs);
 		bar.active = false;
 		TweenEffect sweep = bar.AddComponent<TweenEffect>();
@@ -259,7 +259,7 @@ public static class Scene
 		barV.from = new Vector3(1, 0, 1);
 		barV.to = new Vector3(1, 8, 1);
 		myTweenRotation spin = Sprite("Flash", bar).gameObject.AddComponent<myTweenRotation>();
-		spin.angularSpeed = 720;
+		spin.to = new Vector3(0, 0, -180);
 		barH.duration = barV.duration = spin.duration = 0.5f;
 		barH.enabled = barV.enabled = spin.enabled = false;
 		effects.effectPrefabs = new GameObject[] { score, laser, bar };

@@ -89,7 +89,6 @@ public class Board : MonoBehaviour
     	TouchInputInfo existing;
     	if( tiis.TryGetValue(id, out existing ) == false)
     	{
-    		tii = new TouchInputInfo();
     		tiis.Add( id, tii );
     	}
     	else

@@ -41,7 +41,7 @@ public class EffectMgr : MonoBehaviour
 	{
 		MyEffect effect = AllocMyEffectInstance(blockScoreEffect);
 		UILabel label = effect.GetComponentsInChildren<UILabel>()[0];
-		label.text = string.Format("{0:0,0}", score);
+		label.text = string.Format("{0:#,0}", score);
 		label.color = blockColors[(int)color];
 		effect.Play();
 	}

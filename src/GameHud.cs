@@ -53,7 +53,7 @@ public class GameHud : MonoBehaviour {
 	
 	void Update () 
 	{
-		scoreValue.text = string.Format("{0:0,0}", GameWorld.mGameInfo.currentScore);
+		scoreValue.text = string.Format("{0:#,0}", GameWorld.mGameInfo.currentScore);
 		gameTime.text = GameWorld.mBoard.remainPlayTime.ToString();
 		scoreRatioLabel.text = ((int)(GameWorld.mBoard.scoreRatio * 100)).ToString() + "%";
 
@@ -150,12 +150,12 @@ public class GameHud : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only acts from the main menu, so repeated taps during the fade-out count at most one play
-	/// each.
+	/// Only acts from the main menu before its fade-out starts, so taps during the fade-out count no
+	/// play.
 	/// </summary>
 	void onNtfPlayButtonClicked()
 	{
-		if (GameWorld.mGM.gameState == EGameState.MainMenu)
+		if (GameWorld.mGM.gameState == EGameState.MainMenu && !mmFadeOut.enabled)
 		{
 			GameWorld.mSfx.PlaySfxSound("Play!");
 
@@ -227,7 +227,7 @@ public class GameHud : MonoBehaviour {
 			Color introBgColor = sprPlayIntroBg.color;
 			introBgColor.a = 1;
 			sprPlayIntroBg.color = introBgColor;
-			highScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.highScore);
+			highScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.highScore);
 			
 			btnOption.SetActiveRecursively(true);
 	
@@ -272,8 +272,8 @@ public class GameHud : MonoBehaviour {
 			
 			Comment.instance.PlayComment();
 			
-			resultScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.currentScore);
-			lastScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.currentScore);
+			resultScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.currentScore);
+			lastScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.currentScore);
 			
 			tk2dBaseSprite bgSpr = resultBg.GetComponent<tk2dBaseSprite>();
 			bgSpr.color = Color.white;
@@ -359,7 +359,7 @@ public class GameHud : MonoBehaviour {
 	{
 		if (GameWorld.mGameInfo.highScore >= 0)
 		{
-			highScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.highScore);
+			highScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.highScore);
 		}
 		else 
 		{

@@ -147,7 +147,7 @@ public class Leaderboard : MonoBehaviour
 		mRecords[id].scoreValue = score;
 		// Negative scores show an empty score label, which hides the invite entry's long.MinValue.
 		// 1234567 shows as "1,234,567".
-		mRecords[id].score.text = score >= 0 ? string.Format("{0:0,0}", score) : string.Empty;
+		mRecords[id].score.text = score >= 0 ? string.Format("{0:#,0}", score) : string.Empty;
 		mRecords[id].playerName.text = name;
 	}
 

@@ -174,9 +174,9 @@ public class MenuUI : MonoBehaviour
 		if (GameWorld.mGameInfo.testBuild)
 		{
 			GameWorld.mGameInfo.ResetScore();
-			GameWorld.mGameHud.highScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.highScore);
-			GameWorld.mGameHud.lastScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.currentScore);
-			GameWorld.mGameHud.resultScoreLabel.text = string.Format("{0:0,0}", GameWorld.mGameInfo.currentScore);
+			GameWorld.mGameHud.highScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.highScore);
+			GameWorld.mGameHud.lastScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.currentScore);
+			GameWorld.mGameHud.resultScoreLabel.text = string.Format("{0:#,0}", GameWorld.mGameInfo.currentScore);
 		}
 	}
 

@@ -43,8 +43,7 @@ public class myTweenRotation : myTweener
 
 	protected override void OnUpdate(float factor)
 	{
-		// Ignores factor, so the end angle depends on duration and frame timing.
-		gameObject.transform.Rotate(-Vector3.forward, Time.deltaTime * angularSpeed);
+		rotation = Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
 	}
 
 	/// <summary>
@@ -53,8 +52,9 @@ public class myTweenRotation : myTweener
 
 	static public myTweenRotation Begin(GameObject go, float duration, Quaternion rot)
 	{
-		// The rot argument is not stored; only the duration affects the result.
 		myTweenRotation comp = myTweener.Begin<myTweenRotation>(go, duration);
+		comp.from = comp.rotation.eulerAngles;
+		comp.to = rot.eulerAngles;
 		return comp;
 	}
 

@@ -108,7 +108,10 @@ public class JobTests
 			foreach (GridInfo grid in board.gridInfo)
 				before[grid.m, grid.n] = grid.bl;
 			g.Swipe(3, 3);
-			g.Run("wait 1");
+			// the cross bar's flash ends its tween half round
+			g.Run("wait 0.6");
+			Assert.Equal(1, Math.Abs(GameObject.Find("Flash").transform.localRotation.z), 3);
+			g.Run("wait 0.4");
 			int burst = 0;
 			for (int m = 0; m < 8; ++m)
 			{

@@ -80,6 +80,28 @@ namespace UnityEngine
 			return new Quaternion(n.x, n.y, n.z, (float)Math.Cos(half));
 		}
 
+		// Unity's order: about z, then x, then y; angles in degrees.
+		public static Quaternion Euler(Vector3 e)
+		{
+			return AngleAxis(e.y, new Vector3(0, 1, 0)) * AngleAxis(e.x, new Vector3(1, 0, 0)) * AngleAxis(e.z, Vector3.forward);
+		}
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double ex = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
+				double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+			}
+		}
+
+		static float Degrees(double radians)
+		{
+			return (float)((radians / Mathf.Deg2Rad + 360) % 360);
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
