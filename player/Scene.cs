@@ -54,7 +54,7 @@ public static class Scene
 		// the title, shared by the main menu and the result
 		GameObject title = Make("Title", root, 0, 200);
 		hud.gameLogo = Sprite("Logo", title).gameObject;
-		hud.gameLogo.AddComponent<testest>().scale = Vector3.one;
+		hud.gameLogo.AddComponent<SpriteScaleSync>().scale = Vector3.one;
 		hud.resultScore = Make("ResultScore", title);
 		Anim(hud.resultScore, 1);
 		hud.resultScoreLabel = Label("ResultScoreValue", hud.resultScore, 0, 0, "");

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Pushes the inspector scale to the tk2d sprite only when it changes.
 /// </summary>
-public class testest : MonoBehaviour
+public class SpriteScaleSync : MonoBehaviour
 {
 	tk2dBaseSprite sprite = null;
 	public Vector3 scale;
