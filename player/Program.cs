@@ -133,6 +133,6 @@ public static class Program
 	static Vector3 ScreenPos(Board board, int m, int n)
 	{
 		Transform t = board.transform;
-		return UICamera.currentCamera.WorldToScreenPoint(t.position + Vector3.Scale(t.lossyScale, board.GetBoardLocalePos(m, n)));
+		return UICamera.currentCamera.WorldToScreenPoint(t.position + Vector3.Scale(t.lossyScale, board.GetBoardLocalPos(m, n)));
 	}
 }

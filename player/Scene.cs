@@ -437,7 +437,7 @@ public static class Scene
 		return points;
 	}
 
-	// A hidden sign over cell (m, n), in the board's space (Board.GetBoardLocalePos).
+	// A hidden sign over cell (m, n), in the board's space (Board.GetBoardLocalPos).
 	static GameObject Sign(string name, GameObject board, float m, float n)
 	{
 		GameObject go = Sprite(name, board, -175 + 50 * m, -356 + 50 * n).gameObject;

@@ -240,7 +240,7 @@ public class Board : MonoBehaviour
 			Debug.LogError("Failed to get block instance from the block pool");
 			return;	
 		}
-		go.transform.localPosition = GetBoardLocalePos(grid.m, grid.n);
+		go.transform.localPosition = GetBoardLocalPos(grid.m, grid.n);
 		Block bl = go.GetComponent<Block>();
 		bl.Reset();
 		bl.grid = grid;
@@ -258,7 +258,7 @@ public class Board : MonoBehaviour
 	public void MakeSpecialBlockInstance(GridInfo grid, int idx)
 	{
 		GameObject go = GameWorld.mSpecialBlockMgr.AllocSpecialBlockInstance(idx);
-		go.transform.localPosition = GetBoardLocalePos(grid.m, grid.n);
+		go.transform.localPosition = GetBoardLocalPos(grid.m, grid.n);
 		Block bl = go.GetComponent<SpecialBlock>();
 		bl.Reset();
 		bl.grid = grid;
@@ -502,7 +502,7 @@ public class Board : MonoBehaviour
 		}
 	}
 
-	public Vector3 GetBoardLocalePos(int m, int n)
+	public Vector3 GetBoardLocalPos(int m, int n)
 	{
 		return new Vector3(boardLeftBottomPos.x + m*gridSize, boardLeftBottomPos.y + n*gridSize, -200);
 	}

@@ -50,17 +50,16 @@ public class Leaderboard : MonoBehaviour
 			ReplaceScoreItems();
 			SortItemsByScore();
 
-			// Despite the name, this holds the user's online score; -1 means the user is not in
-			// the list.
-			long newRank = GetScore(GameWorld.mFacebook.userID);
-			if (newRank >= 0)
+			// -1 means the user is not in the list.
+			long onlineScore = GetScore(GameWorld.mFacebook.userID);
+			if (onlineScore >= 0)
 			{
 				GameWorld.mGameInfo.validOnline = true;
 				// Keeps whichever of local and online high score is kept by these rules; when the
 				// online list is lower, the stored online high score is saved and used.
-				if (newRank >= GameWorld.mGameInfo.highScore)
+				if (onlineScore >= GameWorld.mGameInfo.highScore)
 				{
-					GameWorld.mGameInfo.highScore = newRank;
+					GameWorld.mGameInfo.highScore = onlineScore;
 				}
 				else
 				{
@@ -105,8 +104,8 @@ public class Leaderboard : MonoBehaviour
 			{
 				if (i > 0)
 				{
-					ScoreItem nextScoreItem = tmpList[i - 1].gameObject.GetComponent<ScoreItem>();
-					if (scoreItem.scoreValue < nextScoreItem.scoreValue)
+					ScoreItem prevScoreItem = tmpList[i - 1].gameObject.GetComponent<ScoreItem>();
+					if (scoreItem.scoreValue < prevScoreItem.scoreValue)
 					{
 						rank++;
 					}
