@@ -199,9 +199,9 @@ public class Board : MonoBehaviour
 				if(GetCurSpecialBlockNum() < 45) // limit to confine touchable area
 				{
 					if(howToPlay.enabled)
-						howToPlay.MakeSpecialBlock(sbGrids[0] as GridInfo);
+						howToPlay.MakeSpecialBlock(grid);
 					else
-						MakeSpecialBlockInstanceRandomly(sbGrids[0] as GridInfo);
+						MakeSpecialBlockInstanceRandomly(grid);
 				}
 				else 
 				{
@@ -222,7 +222,7 @@ public class Board : MonoBehaviour
 	{
 		GridInfo grid = lookupGrid[gridIndex];
 		// A reserved colour is used once, then the reservation is dropped.
-		MakeColorBlockInstance(grid, grid.reserved == true ? grid.nextColor : ChooseBlockColor());
+		MakeColorBlockInstance(grid, grid.reserved ? grid.nextColor : ChooseBlockColor());
 		grid.reserved = false;
 	}
 	#endregion MonoBehaviour Methods
@@ -281,9 +281,8 @@ public class Board : MonoBehaviour
 	{
 		GridInfo grid = bl.grid;
 		grid.bl = null;
-		// The -= inside Max already decrements. Max only keeps the count from going below 0.
-		curAllBlockCount = Mathf.Max(0, curAllBlockCount -= 1);
-		blockNumInfos[(int)bl.blockColor].num = Mathf.Max(0, blockNumInfos[(int)bl.blockColor].num -= 1);
+		curAllBlockCount = Mathf.Max(0, curAllBlockCount - 1);
+		blockNumInfos[(int)bl.blockColor].num = Mathf.Max(0, blockNumInfos[(int)bl.blockColor].num - 1);
 		SortBlockPriors();
 
 		ArrayList blocks = blockLists[(int)bl.blockColor];
@@ -431,7 +430,7 @@ public class Board : MonoBehaviour
 	void DestroyBlock(Block bl)
 	{
 		// Blocks must go back to the pool they came from.
-		if((int)bl.type == (int)EBlockType.Special)
+		if(bl.type == EBlockType.Special)
 		{
 			GameWorld.mSpecialBlockMgr.FreeSpecialBlockInstance(bl as SpecialBlock);
 		}
@@ -457,9 +456,8 @@ public class Board : MonoBehaviour
 	void onNtfBlockExploded(Block bl)
 	{
 		accumBlockCount += 1;
-		// Only blocks whose type value is 0 score points, but every type counts toward
-		// accumBlockCount.
-		if((int)bl.type == 0)
+		// Only normal blocks score points, but every type counts toward accumBlockCount.
+		if(bl.type == EBlockType.Normal)
 		{
 			long score = CalcScore(bl);
 			GameWorld.mEffectMgr.PlayBlockScore(score, bl.blockColor);

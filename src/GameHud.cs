@@ -65,8 +65,8 @@ public class GameHud : MonoBehaviour {
 		// 0.25.
 		if (GameWorld.mBoard.blockNumInfos[ (int)GameWorld.mMass.currColor ].num != 0)
 		{
-			ratioBarL.sliderValue = (float)blockCount / ((float)GameWorld.mBoard.blockNumInfos[ (int)GameWorld.mMass.currColor ].num + (float)blockCount);
-			ratioBarR.sliderValue = (float)blockCount / ((float)GameWorld.mBoard.blockNumInfos[ (int)GameWorld.mMass.currColor ].num + (float)blockCount);
+			ratioBarL.sliderValue = (float)blockCount / (GameWorld.mBoard.blockNumInfos[ (int)GameWorld.mMass.currColor ].num + blockCount);
+			ratioBarR.sliderValue = (float)blockCount / (GameWorld.mBoard.blockNumInfos[ (int)GameWorld.mMass.currColor ].num + blockCount);
 		}
 	}
 
@@ -231,7 +231,7 @@ public class GameHud : MonoBehaviour {
 			
 			btnOption.SetActiveRecursively(true);
 	
-			if (teamLogo) teamLogo.SetActiveRecursively((GameWorld.mGameInfo.level <= 0));
+			if (teamLogo) teamLogo.SetActiveRecursively(GameWorld.mGameInfo.level <= 0);
 			
 			mmFadeIn.enabled = true;
 			gtFadeIn.enabled = true;

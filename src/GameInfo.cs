@@ -104,7 +104,7 @@ public class GameInfo : MonoBehaviour {
 		GameWorld.mOptionMenu.sliderSfx.sliderValue = GameWorld.mSfx.volume;
 		
 		// First launch turns the tutorial on.
-		tutorialOn = (playCount == 0) ? true : false;
+		tutorialOn = playCount == 0;
 	}
 	
 	void Start () {
@@ -188,7 +188,7 @@ public class GameInfo : MonoBehaviour {
 		// Counts the digits of the billions part of the score: 2,500,000,000 gives billion 2,
 		// which gives count 1. Scores below one billion give 0. The HUD is told only when the
 		// count changes.
-		long billion = GameWorld.mGameInfo.currentScore / (long)(1000 * 1000 * 1000 );
+		long billion = GameWorld.mGameInfo.currentScore / (1000 * 1000 * 1000);
 		long digits = billion;
 		int count = 0;
 

@@ -165,7 +165,7 @@ public class Tutorial : MonoBehaviour
 
 					// touchSigns must be at least as long as touchPoints, or this indexes past the
 					// end.
-					touchSigns[i].SetActiveRecursively((mBoard.gridInfo[x, y].bl != null) ? true : false);
+					touchSigns[i].SetActiveRecursively(mBoard.gridInfo[x, y].bl != null);
 				}
 			} else {
 				indicSign.SetActiveRecursively(true);
@@ -187,7 +187,7 @@ public class Tutorial : MonoBehaviour
 					break;
 				}
 			}
-			swipeSigns[0].SetActiveRecursively(res ? true : false);
+			swipeSigns[0].SetActiveRecursively(res);
 
 			res = true;
 			for (int i = 0; i < swipe2Points.Length; ++i) {
@@ -199,7 +199,7 @@ public class Tutorial : MonoBehaviour
 					break;
 				}
 			}
-			swipeSigns[1].SetActiveRecursively(res ? true : false);
+			swipeSigns[1].SetActiveRecursively(res);
 
 			indicSign.SetActiveRecursively(true);
 		} else {
