@@ -14,7 +14,7 @@ public class Mass : MonoBehaviour
 
 	public EBlockColor GetRandomColor()
 	{
-		return (EBlockColor)Random.Range(0, 5);
+		return (EBlockColor)Random.Range(0, (int)EBlockColor.Extra);
 	}
 
 	public void ChangeIndicColorRandomly()
@@ -35,7 +35,7 @@ public class Mass : MonoBehaviour
 	void onTimeToChangeIndicColor()
 	{
 		mCandidates.Clear();
-		for (int i = 0; i < 5; ++i)
+		for (int i = 0; i < (int)EBlockColor.Extra; ++i)
 		{
 			if ((EBlockColor)i != currColor && GameWorld.mBoard.blockNumInfos[i].num > 0)
 				mCandidates.Add((EBlockColor)i);
@@ -43,7 +43,7 @@ public class Mass : MonoBehaviour
 
 		if (mCandidates.Count == 0)
 		{
-			for (int i = 0; i < 5; ++i)
+			for (int i = 0; i < (int)EBlockColor.Extra; ++i)
 			{
 				if ((EBlockColor)i != currColor)
 					mCandidates.Add((EBlockColor)i);
