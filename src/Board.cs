@@ -133,7 +133,7 @@ public class Board : MonoBehaviour
 		
 		// blockNumPriors holds the same objects as blockNumInfos. Counts changed by colour index
 		// are therefore seen in the sorted list.
-		for(int i=0; i<6; i++)
+		for(int i=0; i<blockNumInfos.Length; i++)
 		{
 			// init block number informations
 			BlockNumInfo bnInfo = new BlockNumInfo();
